@@ -236,7 +236,7 @@ namespace Products
             edQuantityPerUnit.PsgFieldName = "QuantityPerUnit";
             edQuantityPerUnit.PsgFieldType = "C";
             edQuantityPerUnit.PsgNotNull = false;
-            edQuantityPerUnit.PsgNumeric = true;
+            edQuantityPerUnit.PsgNumeric = false;
             edQuantityPerUnit.PsgRegEx = "";
             edQuantityPerUnit.PsgServerTableName = "Products";
             edQuantityPerUnit.PsgValueKey = "";
