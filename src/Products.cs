@@ -73,7 +73,7 @@ namespace Products
 
         public override void PsgData(DataTable dt)
         {
-            base.PsgData(table);
+            base.PsgData(dt);
             // The alias names given to AddTable in PsgStart are matched here after upper-casing. A
             // table added there without a matching case is ignored.
             switch (alias_name.ToUpper())
