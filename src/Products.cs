@@ -68,7 +68,7 @@ namespace Products
             AddTable("products", ID, "C");
             AddTable("suppliers", "null", "C");
             AddTable("categories", "null", "C");
-            GetTables((object)this, true);
+            GetTables(this, true);
         }
 
         public override void PsgData(DataTable dt)
