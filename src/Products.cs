@@ -20,9 +20,9 @@ namespace Products
         private psgLabel lblQuantityPerUnit;
         private psgTextBox edProductName;
         private psgTextBox edQuantityPerUnit;
-        private psgLabel label1;
+        private psgLabel lblUnitPrice;
         private psgTextBox edUnitPrice;
-        private psgLabel psglabel1;
+        private psgLabel lblDiscontinued;
         private psgComboBoxEdit cbCategory;
         private psgComboBoxEdit cbSupplier;
 
@@ -148,9 +148,9 @@ namespace Products
             lblQuantityPerUnit = new psgLabel();
             edQuantityPerUnit = new psgTextBox();
             chkDiscontinued = new psgCheckBox();
-            label1 = new psgLabel();
+            lblUnitPrice = new psgLabel();
             edUnitPrice = new psgTextBox();
-            psglabel1 = new psgLabel();
+            lblDiscontinued = new psgLabel();
             cbSupplier = new psgComboBoxEdit();
             cbCategory = new psgComboBoxEdit();
             panelAntet.SuspendLayout();
@@ -160,8 +160,8 @@ namespace Products
             // 
             panelAntet.Controls.Add(cbCategory);
             panelAntet.Controls.Add(cbSupplier);
-            panelAntet.Controls.Add(psglabel1);
-            panelAntet.Controls.Add(label1);
+            panelAntet.Controls.Add(lblDiscontinued);
+            panelAntet.Controls.Add(lblUnitPrice);
             panelAntet.Controls.Add(edUnitPrice);
             panelAntet.Controls.Add(chkDiscontinued);
             panelAntet.Controls.Add(lblSupplierID);
@@ -263,15 +263,15 @@ namespace Products
             chkDiscontinued.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             chkDiscontinued.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // lblUnitPrice
             // 
-            label1.AutoSize = true;
-            label1.Location = new System.Drawing.Point(292, 86);
-            label1.Name = "label1";
-            label1.PsgIntl = Intl.Unit_price;
-            label1.Size = new System.Drawing.Size(52, 13);
-            label1.TabIndex = 40;
-            label1.Text = "Unit price";
+            lblUnitPrice.AutoSize = true;
+            lblUnitPrice.Location = new System.Drawing.Point(292, 86);
+            lblUnitPrice.Name = "lblUnitPrice";
+            lblUnitPrice.PsgIntl = Intl.Unit_price;
+            lblUnitPrice.Size = new System.Drawing.Size(52, 13);
+            lblUnitPrice.TabIndex = 40;
+            lblUnitPrice.Text = "Unit price";
             // 
             // edUnitPrice
             // 
@@ -289,15 +289,15 @@ namespace Products
             edUnitPrice.Size = new System.Drawing.Size(205, 20);
             edUnitPrice.TabIndex = 4;
             // 
-            // psglabel1
+            // lblDiscontinued
             // 
-            psglabel1.AutoSize = true;
-            psglabel1.Location = new System.Drawing.Point(312, 147);
-            psglabel1.Name = "psglabel1";
-            psglabel1.PsgIntl = Intl.Discontinued;
-            psglabel1.Size = new System.Drawing.Size(69, 13);
-            psglabel1.TabIndex = 41;
-            psglabel1.Text = "Discontinued";
+            lblDiscontinued.AutoSize = true;
+            lblDiscontinued.Location = new System.Drawing.Point(312, 147);
+            lblDiscontinued.Name = "lblDiscontinued";
+            lblDiscontinued.PsgIntl = Intl.Discontinued;
+            lblDiscontinued.Size = new System.Drawing.Size(69, 13);
+            lblDiscontinued.TabIndex = 41;
+            lblDiscontinued.Text = "Discontinued";
             // 
             // cbSupplier
             // 
