@@ -34,7 +34,7 @@ namespace Products
         /// <summary>
         /// Stays null until the PRODUCTS alias has been received.
         /// </summary>
-        private ProductsBE.ProductsRow rowA = null;
+        private ProductsBE.ProductsRow productRow = null;
 
         public Products()
         {
@@ -96,7 +96,7 @@ namespace Products
                     table = (ProductsBE.ProductsDataTable)SetMainData(dt, table);
                     // Throws if SetMainData returns a table with no rows, so at least one product
                     // row must be loaded, even for a new record.
-                    rowA = (ProductsBE.ProductsRow)table.Rows[0];
+                    productRow = (ProductsBE.ProductsRow)table.Rows[0];
                     break;
             }
         }
